@@ -1,0 +1,183 @@
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+using RuntimeServices = Boo.Lang.Runtime.RuntimeServices;
+
+[System.Serializable]
+[RequireComponent(typeof(CharacterController))]
+public class EnemyMover : MonoBehaviour
+{
+	public object master;
+
+	public float speed;
+
+	public float jumpSpeed;
+
+	public float gravity;
+
+	public float upDown;
+
+	public float leftRight;
+
+	public int timer;
+
+	public float knockBack;
+
+	public bool swordHit;
+
+	public float swordTime;
+
+	public float swordTimer;
+
+	public int life;
+
+	public GameObject sparkle;
+
+	private Vector3 moveDirection;
+
+	private bool grounded;
+
+	public AudioClip hit;
+
+	public AudioClip dead;
+
+	public GameObject max;
+
+	public GameObject min;
+
+	public int buffer;
+
+	public EnemyMover()
+	{
+		speed = 6f;
+		jumpSpeed = 8f;
+		gravity = 20f;
+		timer = 101;
+		knockBack = 6f;
+		swordTimer = 0.5f;
+		life = 1;
+		moveDirection = Vector3.zero;
+		buffer = 40;
+	}
+
+	public virtual void Start()
+	{
+		master = GameObject.FindWithTag("Master").GetComponent("Master");
+		// One enemy in four moves at double speed.
+		if (Random.Range(0, 4) == 0)
+		{
+			speed *= 2f;
+		}
+	}
+
+	/// <summary>
+	/// A new direction is chosen once the timer passes 50. Timer starts at 101, so the first frame
+	/// chooses at once. It counts only unstunned frames.
+	/// </summary>
+	public virtual void Update()
+	{
+		if (timer > 50)
+		{
+			// The vector is built from the previous leftRight and upDown. The values chosen below
+			// take effect at the next decision.
+			moveDirection = new Vector3(leftRight, 0f, upDown);
+			moveDirection = ((Component)this).transform.TransformDirection(moveDirection);
+			moveDirection *= speed;
+			// Within buffer units of an edge the enemy is sent back inward. Otherwise it picks one
+			// of four directions or stands still (1 in 5).
+			if (!(((Component)this).transform.position.x >= min.transform.position.x + (float)buffer))
+			{
+				leftRight = 1f;
+				upDown = 0f;
+			}
+			else if (!(((Component)this).transform.position.x <= max.transform.position.x - (float)buffer))
+			{
+				leftRight = -1f;
+				upDown = 0f;
+			}
+			else if (!(((Component)this).transform.position.z >= min.transform.position.z + (float)buffer))
+			{
+				upDown = 1f;
+				leftRight = 0f;
+			}
+			else if (!(((Component)this).transform.position.z <= max.transform.position.z - (float)buffer))
+			{
+				upDown = -1f;
+				leftRight = 0f;
+			}
+			else
+			{
+				int num = Random.Range(0, 5);
+				if (num == 0)
+				{
+					leftRight = -1f;
+					upDown = 0f;
+				}
+				else if (num == 1)
+				{
+					leftRight = 1f;
+					upDown = 0f;
+				}
+				else if (num == 2)
+				{
+					upDown = -1f;
+					leftRight = 0f;
+				}
+				else if (num == 3)
+				{
+					upDown = 1f;
+					leftRight = 0f;
+				}
+				else
+				{
+					upDown = 0f;
+					leftRight = 0f;
+				}
+			}
+			timer = 0;
+		}
+		// Gravity builds up in y until the next decision rebuilds moveDirection with y at 0.
+		moveDirection.y -= gravity * Time.deltaTime;
+		// A stunned enemy neither moves nor advances its decision timer.
+		if (!swordHit)
+		{
+			CharacterController obj = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+			CollisionFlags collisionFlags = obj.Move(moveDirection * Time.deltaTime);
+			grounded = (collisionFlags & CollisionFlags.Below) != 0;
+			timer++;
+		}
+		// The stun lasts swordTimer seconds after the hit, 0.5 s by default.
+		if (swordHit && !(Time.time - swordTime <= swordTimer))
+		{
+			swordHit = false;
+		}
+		// At zero life the enemy spawns a sparkle, reports the kill to Master and is removed.
+		if (life <= 0)
+		{
+			Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Time.time, " - The "), (object)(((Object)((Component)this).gameObject).name)), (object)" has been defeated!"));
+			GameObject gameObject = (GameObject)Object.Instantiate((Object)sparkle, ((Component)this).transform.position, Quaternion.identity);
+			UnityRuntimeServices.Invoke(master, "killPlus", new object[0], typeof(MonoBehaviour));
+			Object.Destroy((Object)((Component)this).gameObject);
+		}
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		// Hits during the stun are ignored, so one swing costs only one life.
+		if (!(((Component)other).gameObject.tag == "Sword") || swordHit)
+		{
+			return;
+		}
+		Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Time.time, " - The "), (object)(((Object)((Component)this).gameObject).name)), (object)" was hit by "), (object)(((Object)other).name)), (object)"!"));
+		((Component)this).audio.PlayOneShot(hit);
+		swordHit = true;
+		swordTime = Time.time;
+		life--;
+		Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Time.time, " - The "), (object)(((Object)((Component)this).gameObject).name)), (object)" has "), (object)life), (object)" heart pieces left."));
+		CharacterController obj = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+		// Knockback pushes the enemy directly away from the sword by knockBack units in a single
+		// Move.
+		Vector3 val = (((Component)this).transform.position - ((Component)other).transform.position).normalized;
+		obj.Move(val * knockBack);
+	}
+}
