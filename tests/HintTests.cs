@@ -87,23 +87,26 @@ public class HintTests : SceneTest
 		Assert.Equal(1, Alpha(prefab));
 	}
 
-	[Fact]
-	public void FadeOutOnMove_FadesAndDestroysOnMoveOnlyAfterStartTime()
+	/// <summary>Input before startTime leaves the hint; input after it fades the hint out and destroys it.</summary>
+	void FadesOnInputOnlyAfterStartTime(System.Type script, string axis)
 	{
-		GameObject hint = Make("Hint", "Untagged", Vector3.zero, typeof(Renderer), typeof(FadeOutOnMove));
-		Engine.SetAxis("Vertical", -1);
+		GameObject hint = Make("Hint", "Untagged", Vector3.zero, typeof(Renderer), script);
+		Engine.SetAxis(axis, -1);
 		Run(0.5f);
-		Engine.SetAxis("Vertical", 0);
+		Engine.SetAxis(axis, 0);
 		Run(1f);
 		Assert.Equal(1, Alpha(hint));
-		Engine.SetAxis("Vertical", -1);
+		Engine.SetAxis(axis, -1);
 		Run(Step);
-		Engine.SetAxis("Vertical", 0);
+		Engine.SetAxis(axis, 0);
 		Run(0.5f);
 		Assert.InRange(Alpha(hint), 0.3f, 0.7f);
 		Run(0.6f);
 		Assert.False(hint);
 	}
+
+	[Fact]
+	public void FadeOutOnMove_FadesAndDestroysOnMoveOnlyAfterStartTime() => FadesOnInputOnlyAfterStartTime(typeof(FadeOutOnMove), "Vertical");
 
 	[Fact]
 	public void FadeOutOnSlash_DimsToAQuarterThenFadesAndDestroysOnAttack()
@@ -119,4 +122,7 @@ public class HintTests : SceneTest
 		Run(1.1f);
 		Assert.False(hint);
 	}
+
+	[Fact]
+	public void FadeOutOnTilt_FadesAndDestroysOnTiltOnlyAfterStartTime() => FadesOnInputOnlyAfterStartTime(typeof(FadeOutOnTilt), "RotateX");
 }

@@ -30,10 +30,10 @@ public class FadeOutOnTilt : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = Input.GetAxis("Rotate X") != 0f;
+		bool flag = Input.GetAxis("RotateX") != 0f;
 		if (!flag)
 		{
-			flag = Input.GetAxis("Rotate Y") != 0f;
+			flag = Input.GetAxis("RotateY") != 0f;
 		}
 		if (!flag)
 		{
