@@ -12,14 +12,15 @@ public static class Overworld
 
 	public static void Main() => Play(System.Console.In, System.Console.Out);
 
-	static GameObject Make(string name, string tag, Vector3 position, params System.Type[] components)
+	/// <summary>A scene object with its tag, position and components, as the host places it.</summary>
+	public static GameObject Make(string name, string tag, Vector3 position, params System.Type[] components)
 	{
 		GameObject g = new GameObject(name, components) { tag = tag };
 		g.transform.position = position;
 		return g;
 	}
 
-	static T Get<T>(GameObject g) where T : Component => (T)g.GetComponent(typeof(T));
+	public static T Get<T>(GameObject g) where T : Component => (T)g.GetComponent(typeof(T));
 
 	static GameObject Touchable(GameObject g, float radius)
 	{

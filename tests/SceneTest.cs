@@ -20,14 +20,9 @@ public abstract class SceneTest
 		master = Get<Master>(Make("Master", "Master", Vector3.zero, typeof(Master)));
 	}
 
-	protected static GameObject Make(string name, string tag, Vector3 position, params System.Type[] components)
-	{
-		GameObject g = new GameObject(name, components) { tag = tag };
-		g.transform.position = position;
-		return g;
-	}
+	protected static GameObject Make(string name, string tag, Vector3 position, params System.Type[] components) => Overworld.Make(name, tag, position, components);
 
-	protected static T Get<T>(GameObject g) where T : Component => (T)g.GetComponent(typeof(T));
+	protected static T Get<T>(GameObject g) where T : Component => Overworld.Get<T>(g);
 
 	/// <summary>Runs frames of Step seconds for about the given time.</summary>
 	protected static void Run(float seconds) => Engine.Frame(Step, (int)System.Math.Round(seconds / Step));
