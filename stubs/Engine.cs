@@ -44,15 +44,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>An object kept out of the scene (not updated, not found) for Instantiate to copy.</summary>
-		public static GameObject Prefab(string name, params System.Type[] components)
-		{
-			GameObject prefab = new GameObject(false, name);
-			foreach (System.Type type in components)
-			{
-				prefab.AddComponent(type);
-			}
-			return prefab;
-		}
+		public static GameObject Prefab(string name, params System.Type[] components) => new GameObject(false, name, components);
 
 		/// <summary>The axis reads this value until it is set again.</summary>
 		public static void SetAxis(string axisName, float value) => Input.axes[axisName] = value;

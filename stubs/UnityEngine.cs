@@ -33,22 +33,22 @@ namespace UnityEngine
 		internal bool inScene;
 
 		/// <summary>A new object in the scene, its Transform first, then the given components.</summary>
-		public GameObject(string name, params Type[] components) : this(true, name)
+		public GameObject(string name, params Type[] components) : this(true, name, components)
 		{
-			foreach (Type type in components)
-			{
-				AddComponent(type);
-			}
 		}
 
-		internal GameObject(bool inScene, string name)
+		internal GameObject(bool inScene, string name, params Type[] components)
 		{
 			this.name = name;
 			this.inScene = inScene;
-			components.Add(new Transform { gameObject = this });
+			this.components.Add(new Transform { gameObject = this });
 			if (inScene)
 			{
 				Engine.scene.Add(this);
+			}
+			foreach (Type type in components)
+			{
+				AddComponent(type);
 			}
 		}
 
