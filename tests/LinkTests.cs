@@ -48,8 +48,12 @@ public class LinkTests : SceneTest
 		Run(Step);
 		Assert.True(walker.item);
 		Assert.Equal(0, item.renderer.material.color.a);
+		GameObject heart = Touch("Heart", "Heart");
+		Run(Step);
+		Assert.Equal(7, master.life);
+		Assert.False(heart);
 		Engine.SetAxis("Horizontal", -1);
-		Run(1.9f);
+		Run(1.85f);
 		Assert.Equal(0, link.transform.position.x);
 		Assert.True(item);
 		Assert.False(master.sword);
@@ -133,7 +137,11 @@ public class LinkTests : SceneTest
 		Run(Step);
 		Assert.Equal(3, master.triforceCount);
 		Assert.True(walker.triforce);
-		Run(3.1f);
+		GameObject heart = Touch("Heart", "Heart");
+		Run(Step);
+		Assert.Equal(3, master.triforceCount);
+		Assert.Equal(7, master.life);
+		Run(3.05f);
 		Assert.Equal(12, master.level);
 		Assert.True(master.triforce3 && master.justGotTri3);
 		Assert.Equal("CreditsScreen", Application.loadedLevelName);

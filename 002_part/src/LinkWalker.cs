@@ -420,7 +420,7 @@ public class LinkWalker : MonoBehaviour
             }
         }
         //pick up items
-        if (other.gameObject.tag == "Item" || item == true)
+        if (other.gameObject.tag == "Item" && item == false)
         {
             // item = true freezes movement for itemTime while the pickup plays.
             item = true;
@@ -455,7 +455,7 @@ public class LinkWalker : MonoBehaviour
             played = false;
             Destroy(other.gameObject);
         }
-        if (other.gameObject.tag == "Triforce" || triforce == true)
+        if (other.gameObject.tag == "Triforce" && triforce == false)
         {
             // triforcePlus is called once per trigger, before the wait.
             CallMaster("triforcePlus");
