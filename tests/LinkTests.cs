@@ -137,7 +137,7 @@ public class LinkTests : SceneTest
 		Run(Step);
 		Assert.Equal(3, master.triforceCount);
 		Assert.True(walker.triforce);
-		GameObject heart = Touch("Heart", "Heart");
+		Touch("Heart", "Heart");
 		Run(Step);
 		Assert.Equal(3, master.triforceCount);
 		Assert.Equal(7, master.life);
