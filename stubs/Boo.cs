@@ -4,13 +4,6 @@ using System;
 using System.Globalization;
 using System.Reflection;
 
-namespace Boo.Lang
-{
-	public class Hash : System.Collections.Hashtable
-	{
-	}
-}
-
 namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices

@@ -1,4 +1,3 @@
-using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
@@ -49,14 +48,9 @@ public class CameraFollow : MonoBehaviour
 		// Start uses time 0, so the camera jumps into place instead of sliding.
 		if (!(link.transform.position.z <= 60f) && !up)
 		{
-			GameObject gameObject = ((Component)this).gameObject;
-			Hash hash = new Hash();
-			((System.Collections.Hashtable)hash).Add((object)"z", (object)120);
-			((System.Collections.Hashtable)hash).Add((object)"time", (object)0);
-			((System.Collections.Hashtable)hash).Add((object)"easetype", (object)"linear");
 			// Only the named axis is tweened, so the column and row moves do not disturb each
 			// other.
-			iTween.MoveTo(gameObject, (System.Collections.Hashtable)hash);
+			iTween.MoveTo(gameObject, iTween.Hash("z", 120, "time", 0, "easetype", "linear"));
 			down = false;
 			up = true;
 		}
@@ -64,47 +58,27 @@ public class CameraFollow : MonoBehaviour
 		// lower row here.
 		if (!(link.transform.position.z > 60f) && !down)
 		{
-			GameObject gameObject2 = ((Component)this).gameObject;
-			Hash hash2 = new Hash();
-			((System.Collections.Hashtable)hash2).Add((object)"z", (object)0);
-			((System.Collections.Hashtable)hash2).Add((object)"time", (object)0);
-			((System.Collections.Hashtable)hash2).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject2, (System.Collections.Hashtable)hash2);
+			iTween.MoveTo(gameObject, iTween.Hash("z", 0, "time", 0, "easetype", "linear"));
 			up = false;
 			down = true;
 		}
 		if (!(link.transform.position.x <= 80f) && !right)
 		{
-			GameObject gameObject3 = ((Component)this).gameObject;
-			Hash hash3 = new Hash();
-			((System.Collections.Hashtable)hash3).Add((object)"x", (object)160);
-			((System.Collections.Hashtable)hash3).Add((object)"time", (object)0);
-			((System.Collections.Hashtable)hash3).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject3, (System.Collections.Hashtable)hash3);
+			iTween.MoveTo(gameObject, iTween.Hash("x", 160, "time", 0, "easetype", "linear"));
 			left = false;
 			middle = false;
 			right = true;
 		}
 		if (!(link.transform.position.x > 80f) && !(link.transform.position.x < -80f) && !middle)
 		{
-			GameObject gameObject4 = ((Component)this).gameObject;
-			Hash hash4 = new Hash();
-			((System.Collections.Hashtable)hash4).Add((object)"x", (object)0);
-			((System.Collections.Hashtable)hash4).Add((object)"time", (object)0);
-			((System.Collections.Hashtable)hash4).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject4, (System.Collections.Hashtable)hash4);
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0, "time", 0, "easetype", "linear"));
 			left = false;
 			middle = true;
 			right = false;
 		}
 		if (!(link.transform.position.x >= -80f) && !left)
 		{
-			GameObject gameObject5 = ((Component)this).gameObject;
-			Hash hash5 = new Hash();
-			((System.Collections.Hashtable)hash5).Add((object)"x", (object)(-160));
-			((System.Collections.Hashtable)hash5).Add((object)"time", (object)0);
-			((System.Collections.Hashtable)hash5).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject5, (System.Collections.Hashtable)hash5);
+			iTween.MoveTo(gameObject, iTween.Hash("x", -160, "time", 0, "easetype", "linear"));
 			left = true;
 			middle = false;
 			right = false;
@@ -119,24 +93,14 @@ public class CameraFollow : MonoBehaviour
 		// Row changes in Update slide over one second. Example: z 61 moves the camera to z 120.
 		if (!(link.transform.position.z <= 60f) && !up)
 		{
-			GameObject gameObject = ((Component)this).gameObject;
-			Hash hash = new Hash();
-			((System.Collections.Hashtable)hash).Add((object)"z", (object)120);
-			((System.Collections.Hashtable)hash).Add((object)"time", (object)1);
-			((System.Collections.Hashtable)hash).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject, (System.Collections.Hashtable)hash);
+			iTween.MoveTo(gameObject, iTween.Hash("z", 120, "time", 1, "easetype", "linear"));
 			down = false;
 			up = true;
 		}
 		// The -60 bound keeps underground positions from also matching the lower row.
 		if (!(link.transform.position.z > 60f) && !(link.transform.position.z < -60f) && !down)
 		{
-			GameObject gameObject2 = ((Component)this).gameObject;
-			Hash hash2 = new Hash();
-			((System.Collections.Hashtable)hash2).Add((object)"z", (object)0);
-			((System.Collections.Hashtable)hash2).Add((object)"time", (object)1);
-			((System.Collections.Hashtable)hash2).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject2, (System.Collections.Hashtable)hash2);
+			iTween.MoveTo(gameObject, iTween.Hash("z", 0, "time", 1, "easetype", "linear"));
 			up = false;
 			down = true;
 		}
@@ -144,12 +108,7 @@ public class CameraFollow : MonoBehaviour
 		// be restored on the way back.
 		if (!(link.transform.position.z >= -60f) && !underground)
 		{
-			GameObject gameObject3 = ((Component)this).gameObject;
-			Hash hash3 = new Hash();
-			((System.Collections.Hashtable)hash3).Add((object)"z", (object)(-120));
-			((System.Collections.Hashtable)hash3).Add((object)"time", (object)0);
-			((System.Collections.Hashtable)hash3).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject3, (System.Collections.Hashtable)hash3);
+			iTween.MoveTo(gameObject, iTween.Hash("z", -120, "time", 0, "easetype", "linear"));
 			underground = true;
 			// Each column shows its hint only while that column's item is still missing.
 			if (left && !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")))
@@ -176,21 +135,11 @@ public class CameraFollow : MonoBehaviour
 		{
 			if (up)
 			{
-				GameObject gameObject4 = ((Component)this).gameObject;
-				Hash hash4 = new Hash();
-				((System.Collections.Hashtable)hash4).Add((object)"z", (object)120);
-				((System.Collections.Hashtable)hash4).Add((object)"time", (object)0);
-				((System.Collections.Hashtable)hash4).Add((object)"easetype", (object)"linear");
-				iTween.MoveTo(gameObject4, (System.Collections.Hashtable)hash4);
+				iTween.MoveTo(gameObject, iTween.Hash("z", 120, "time", 0, "easetype", "linear"));
 			}
 			if (down)
 			{
-				GameObject gameObject5 = ((Component)this).gameObject;
-				Hash hash5 = new Hash();
-				((System.Collections.Hashtable)hash5).Add((object)"z", (object)0);
-				((System.Collections.Hashtable)hash5).Add((object)"time", (object)0);
-				((System.Collections.Hashtable)hash5).Add((object)"easetype", (object)"linear");
-				iTween.MoveTo(gameObject5, (System.Collections.Hashtable)hash5);
+				iTween.MoveTo(gameObject, iTween.Hash("z", 0, "time", 0, "easetype", "linear"));
 			}
 			underground = false;
 			if (left)
@@ -213,24 +162,14 @@ public class CameraFollow : MonoBehaviour
 		// Columns: x above 80 is right, -80 to 80 inclusive is middle, below -80 is left.
 		if (!(link.transform.position.x <= 80f) && !right)
 		{
-			GameObject gameObject6 = ((Component)this).gameObject;
-			Hash hash6 = new Hash();
-			((System.Collections.Hashtable)hash6).Add((object)"x", (object)160);
-			((System.Collections.Hashtable)hash6).Add((object)"time", (object)1);
-			((System.Collections.Hashtable)hash6).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject6, (System.Collections.Hashtable)hash6);
+			iTween.MoveTo(gameObject, iTween.Hash("x", 160, "time", 1, "easetype", "linear"));
 			left = false;
 			middle = false;
 			right = true;
 		}
 		if (!(link.transform.position.x > 80f) && !(link.transform.position.x < -80f) && !middle)
 		{
-			GameObject gameObject7 = ((Component)this).gameObject;
-			Hash hash7 = new Hash();
-			((System.Collections.Hashtable)hash7).Add((object)"x", (object)0);
-			((System.Collections.Hashtable)hash7).Add((object)"time", (object)1);
-			((System.Collections.Hashtable)hash7).Add((object)"easetype", (object)"linear");
-			iTween.MoveTo(gameObject7, (System.Collections.Hashtable)hash7);
+			iTween.MoveTo(gameObject, iTween.Hash("x", 0, "time", 1, "easetype", "linear"));
 			left = false;
 			middle = true;
 			right = false;
@@ -241,12 +180,7 @@ public class CameraFollow : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject8 = ((Component)this).gameObject;
-		Hash hash8 = new Hash();
-		((System.Collections.Hashtable)hash8).Add((object)"x", (object)(-160));
-		((System.Collections.Hashtable)hash8).Add((object)"time", (object)1);
-		((System.Collections.Hashtable)hash8).Add((object)"easetype", (object)"linear");
-		iTween.MoveTo(gameObject8, (System.Collections.Hashtable)hash8);
+		iTween.MoveTo(gameObject, iTween.Hash("x", -160, "time", 1, "easetype", "linear"));
 		left = true;
 		middle = false;
 		right = false;
