@@ -8,12 +8,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		/// <summary>Joins the text of both sides, as UnityScript's + does when one side is text.</summary>
-		public static string op_Addition(object a, object b)
-		{
-			return Convert.ToString(a, CultureInfo.InvariantCulture) + Convert.ToString(b, CultureInfo.InvariantCulture);
-		}
-
 		public static bool ToBool(object value)
 		{
 			return value is bool b ? b : value != null;

@@ -14,6 +14,6 @@ public class AutoDisable : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		((Component)this).gameObject.active = false;
+		gameObject.active = false;
 	}
 }

@@ -33,11 +33,11 @@ public class AutoTyper : MonoBehaviour
 		int num = ((System.Array)array).Length;
 		while (index < num)
 		{
-			((Component)this).guiText.text = RuntimeServices.op_Addition(((Component)this).guiText.text, (object)(char)(short)array[index]);
+			guiText.text += array[index];
 			// The sound is optional; with no clip the letters still type out silently.
-			if ((bool)(Object)textSound)
+			if (textSound)
 			{
-				((Component)this).audio.PlayOneShot(textSound);
+				audio.PlayOneShot(textSound);
 			}
 			yield return new WaitForSeconds(letterPause);
 			index++;

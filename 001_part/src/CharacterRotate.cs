@@ -20,6 +20,6 @@ public class CharacterRotate : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		((Component)this).transform.Rotate(new Vector3(0f, Input.GetAxis("RotateX"), Input.GetAxis("RotateY")) * Time.deltaTime * speed);
+		transform.Rotate(new Vector3(0f, Input.GetAxis("RotateX"), Input.GetAxis("RotateY")) * Time.deltaTime * speed);
 	}
 }

@@ -29,26 +29,26 @@ public class DestroyObjects : MonoBehaviour
 		master = GameObject.FindWithTag("Master").GetComponent("Master");
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "sword")) && zero)
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 		}
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")) && one)
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 		}
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce2")) && two)
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 		}
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce3")) && three)
 		{
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 		}
 		// The third piece is also removed until both triforce1 and triforce2 are held.
 		if (!RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")) || !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce2")))
 		{
 			if (three)
 			{
-				Object.Destroy((Object)((Component)this).gameObject);
+				Object.Destroy(gameObject);
 			}
 		}
 	}

@@ -44,23 +44,23 @@ public class EnemyAnimation : MonoBehaviour
 	public virtual void Update()
 	{
 		hurtAnim = ((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).swordHit;
-		enemySpeed = (object)((CharacterController)enemy.GetComponent(typeof(CharacterController))).velocity;
-		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), (object)0)))
+		enemySpeed = ((CharacterController)enemy.GetComponent(typeof(CharacterController))).velocity;
+		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 0, 0, 2, fps);
 			enemyTurn = 0;
 		}
-		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), (object)0)))
+		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 2, 0, 2, fps);
 			enemyTurn = 2;
 		}
-		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), (object)0)))
+		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 1, 0, 2, fps);
 			enemyTurn = 1;
 		}
-		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), (object)0)))
+		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 3, 0, 2, fps);
 			enemyTurn = 3;
@@ -74,27 +74,27 @@ public class EnemyAnimation : MonoBehaviour
 		// held at 0.5, which makes it flicker.
 		if (hurtAnim)
 		{
-			((Component)this).renderer.material.mainTexture = hurtEnemy;
+			renderer.material.mainTexture = hurtEnemy;
 			int num = Random.Range(0, 3);
 			if (num == 0)
 			{
-				((Component)this).renderer.material.SetColor("_Emission", new Color(0.5f, Random.Range(0f, 0.5f), Random.Range(0f, 0.5f), 1f));
+				renderer.material.SetColor("_Emission", new Color(0.5f, Random.Range(0f, 0.5f), Random.Range(0f, 0.5f), 1f));
 			}
 			else if (num == 1)
 			{
-				((Component)this).renderer.material.SetColor("_Emission", new Color(Random.Range(0f, 0.5f), 0.5f, Random.Range(0f, 0.5f), 1f));
+				renderer.material.SetColor("_Emission", new Color(Random.Range(0f, 0.5f), 0.5f, Random.Range(0f, 0.5f), 1f));
 			}
 			else
 			{
-				((Component)this).renderer.material.SetColor("_Emission", new Color(Random.Range(0f, 0.5f), Random.Range(0f, 0.5f), 0.5f, 1f));
+				renderer.material.SetColor("_Emission", new Color(Random.Range(0f, 0.5f), Random.Range(0f, 0.5f), 0.5f, 1f));
 			}
 			hurting = true;
 		}
 		// The hurting flag makes the restore happen once, not every frame.
 		if (!hurtAnim && hurting)
 		{
-			((Component)this).renderer.material.mainTexture = normalEnemy;
-			((Component)this).renderer.material.SetColor("_Emission", new Color(0.5f, 0.5f, 0.5f, 1f));
+			renderer.material.mainTexture = normalEnemy;
+			renderer.material.SetColor("_Emission", new Color(0.5f, 0.5f, 0.5f, 1f));
 			hurting = false;
 		}
 	}
@@ -113,7 +113,7 @@ public class EnemyAnimation : MonoBehaviour
 		int num3 = num / colCount;
 		// V runs from the bottom of the texture, so row 0 is the top row of the sheet.
 		offset = new Vector2(((float)num2 + (float)colNumber) * val.x, 1f - val.y - ((float)num3 + (float)rowNumber) * val.y);
-		((Component)this).renderer.material.SetTextureOffset("_MainTex", offset);
-		((Component)this).renderer.material.SetTextureScale("_MainTex", val);
+		renderer.material.SetTextureOffset("_MainTex", offset);
+		renderer.material.SetTextureScale("_MainTex", val);
 	}
 }

@@ -49,13 +49,13 @@ public class EnemyCreated : MonoBehaviour
 		// Example: enemyNumber 1 and hatchTime 0.25 give totalTime 0.5.
 		totalTime = hatchTime * (float)(enemyNumber + 1);
 		float num = Random.Range(min.transform.position.x + (float)buffer, max.transform.position.x - (float)buffer);
-		Vector3 val = ((Component)this).transform.position;
+		Vector3 val = transform.position;
 		val.x = num;
-		((Component)this).transform.position = val;
+		transform.position = val;
 		num = Random.Range(min.transform.position.z + (float)buffer, max.transform.position.z - (float)buffer);
-		val = ((Component)this).transform.position;
+		val = transform.position;
 		val.z = num;
-		((Component)this).transform.position = val;
+		transform.position = val;
 	}
 
 	public virtual void Update()
@@ -71,24 +71,24 @@ public class EnemyCreated : MonoBehaviour
 		// enemy spawns at 1.5 s.
 		if (!(Time.time - countdownTimer <= totalTime - hatchTime + hatchDelay) && hatching)
 		{
-			((Component)this).renderer.material = cloudEnd;
+			renderer.material = cloudEnd;
 			if (!(Time.time - countdownTimer <= totalTime + hatchDelay))
 			{
 				// The choice is an even split between enemy1 and enemy2. Both prefabs need an
 				// EnemyMover, which receives the area bounds so it stays in this area.
 				if (Random.Range(0, 2) == 0)
 				{
-					GameObject gameObject = (GameObject)Object.Instantiate((Object)enemy1, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
-					((EnemyMover)gameObject.GetComponent(typeof(EnemyMover))).max = max;
-					((EnemyMover)gameObject.GetComponent(typeof(EnemyMover))).min = min;
-					Object.Destroy((Object)((Component)this).gameObject);
+					GameObject enemy = (GameObject)Object.Instantiate(enemy1, transform.position, Quaternion.Euler(0f, 0f, 0f));
+					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).max = max;
+					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).min = min;
+					Object.Destroy(gameObject);
 				}
 				else
 				{
-					GameObject gameObject2 = (GameObject)Object.Instantiate((Object)enemy2, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
-					((EnemyMover)gameObject2.GetComponent(typeof(EnemyMover))).max = max;
-					((EnemyMover)gameObject2.GetComponent(typeof(EnemyMover))).min = min;
-					Object.Destroy((Object)((Component)this).gameObject);
+					GameObject enemy = (GameObject)Object.Instantiate(enemy2, transform.position, Quaternion.Euler(0f, 0f, 0f));
+					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).max = max;
+					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).min = min;
+					Object.Destroy(gameObject);
 				}
 			}
 		}

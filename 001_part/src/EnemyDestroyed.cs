@@ -35,10 +35,10 @@ public class EnemyDestroyed : MonoBehaviour
 		{
 			if (Random.Range(0, 4) == 0)
 			{
-				GameObject gameObject = (GameObject)Object.Instantiate((Object)heartDrop, ((Component)this).transform.position, Quaternion.Euler(0f, 180, 0f));
+				Object.Instantiate(heartDrop, transform.position, Quaternion.Euler(0f, 180, 0f));
 				UnityRuntimeServices.Invoke(master, "dropPlus", new object[0], typeof(MonoBehaviour));
 			}
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 }

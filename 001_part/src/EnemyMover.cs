@@ -81,26 +81,26 @@ public class EnemyMover : MonoBehaviour
 			// The vector is built from the previous leftRight and upDown. The values chosen below
 			// take effect at the next decision.
 			moveDirection = new Vector3(leftRight, 0f, upDown);
-			moveDirection = ((Component)this).transform.TransformDirection(moveDirection);
+			moveDirection = transform.TransformDirection(moveDirection);
 			moveDirection *= speed;
 			// Within buffer units of an edge the enemy is sent back inward. Otherwise it picks one
 			// of four directions or stands still (1 in 5).
-			if (!(((Component)this).transform.position.x >= min.transform.position.x + (float)buffer))
+			if (!(transform.position.x >= min.transform.position.x + (float)buffer))
 			{
 				leftRight = 1f;
 				upDown = 0f;
 			}
-			else if (!(((Component)this).transform.position.x <= max.transform.position.x - (float)buffer))
+			else if (!(transform.position.x <= max.transform.position.x - (float)buffer))
 			{
 				leftRight = -1f;
 				upDown = 0f;
 			}
-			else if (!(((Component)this).transform.position.z >= min.transform.position.z + (float)buffer))
+			else if (!(transform.position.z >= min.transform.position.z + (float)buffer))
 			{
 				upDown = 1f;
 				leftRight = 0f;
 			}
-			else if (!(((Component)this).transform.position.z <= max.transform.position.z - (float)buffer))
+			else if (!(transform.position.z <= max.transform.position.z - (float)buffer))
 			{
 				upDown = -1f;
 				leftRight = 0f;
@@ -141,7 +141,7 @@ public class EnemyMover : MonoBehaviour
 		// A stunned enemy neither moves nor advances its decision timer.
 		if (!swordHit)
 		{
-			CharacterController obj = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+			CharacterController obj = (CharacterController)GetComponent(typeof(CharacterController));
 			CollisionFlags collisionFlags = obj.Move(moveDirection * Time.deltaTime);
 			grounded = (collisionFlags & CollisionFlags.Below) != 0;
 			timer++;
@@ -154,30 +154,30 @@ public class EnemyMover : MonoBehaviour
 		// At zero life the enemy spawns a sparkle, reports the kill to Master and is removed.
 		if (life <= 0)
 		{
-			Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Time.time, " - The "), (object)(((Object)((Component)this).gameObject).name)), (object)" has been defeated!"));
-			GameObject gameObject = (GameObject)Object.Instantiate((Object)sparkle, ((Component)this).transform.position, Quaternion.identity);
+			Debug.Log(Time.time + " - The " + gameObject.name + " has been defeated!");
+			Object.Instantiate(sparkle, transform.position, Quaternion.identity);
 			UnityRuntimeServices.Invoke(master, "killPlus", new object[0], typeof(MonoBehaviour));
-			Object.Destroy((Object)((Component)this).gameObject);
+			Object.Destroy(gameObject);
 		}
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		// Hits during the stun are ignored, so one swing costs only one life.
-		if (!(((Component)other).gameObject.tag == "Sword") || swordHit)
+		if (!(other.gameObject.tag == "Sword") || swordHit)
 		{
 			return;
 		}
-		Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Time.time, " - The "), (object)(((Object)((Component)this).gameObject).name)), (object)" was hit by "), (object)(((Object)other).name)), (object)"!"));
-		((Component)this).audio.PlayOneShot(hit);
+		Debug.Log(Time.time + " - The " + gameObject.name + " was hit by " + other.name + "!");
+		audio.PlayOneShot(hit);
 		swordHit = true;
 		swordTime = Time.time;
 		life--;
-		Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Time.time, " - The "), (object)(((Object)((Component)this).gameObject).name)), (object)" has "), (object)life), (object)" heart pieces left."));
-		CharacterController obj = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+		Debug.Log(Time.time + " - The " + gameObject.name + " has " + life + " heart pieces left.");
+		CharacterController obj = (CharacterController)GetComponent(typeof(CharacterController));
 		// Knockback pushes the enemy directly away from the sword by knockBack units in a single
 		// Move.
-		Vector3 val = (((Component)this).transform.position - ((Component)other).transform.position).normalized;
+		Vector3 val = (transform.position - other.transform.position).normalized;
 		obj.Move(val * knockBack);
 	}
 }

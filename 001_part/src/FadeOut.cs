@@ -18,12 +18,12 @@ public class FadeOut : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		iTween.FadeTo(((Component)this).gameObject, iTween.Hash(new object[6] { "alpha", 0, "time", 0, "delay", 0 }));
-		iTween.FadeTo(((Component)this).gameObject, iTween.Hash(new object[6] { "alpha", 1f, "time", fadeInTime, "delay", delayInTime }));
+		iTween.FadeTo(gameObject, iTween.Hash(new object[6] { "alpha", 0, "time", 0, "delay", 0 }));
+		iTween.FadeTo(gameObject, iTween.Hash(new object[6] { "alpha", 1f, "time", fadeInTime, "delay", delayInTime }));
 	}
 
 	public virtual void destroy()
 	{
-		Object.Destroy((Object)((Component)this).gameObject);
+		Object.Destroy(gameObject);
 	}
 }

@@ -37,7 +37,7 @@ public class FadeOutOnMove : MonoBehaviour
 		}
 		if (flag && !(Time.time <= startTimer + startTime))
 		{
-			iTween.FadeTo(((Component)this).gameObject, iTween.Hash(new object[8]
+			iTween.FadeTo(gameObject, iTween.Hash(new object[8]
 			{
 				"alpha",
 				0,
@@ -56,6 +56,6 @@ public class FadeOutOnMove : MonoBehaviour
 	/// </summary>
 	public virtual void destroy()
 	{
-		Object.Destroy((Object)((Component)this).gameObject);
+		Object.Destroy(gameObject);
 	}
 }

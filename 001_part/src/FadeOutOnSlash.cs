@@ -26,7 +26,7 @@ public class FadeOutOnSlash : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		iTween.FadeTo(((Component)this).gameObject, iTween.Hash(new object[6] { "alpha", 0.25f, "time", fadeInTime, "delay", delayInTime }));
+		iTween.FadeTo(gameObject, iTween.Hash(new object[6] { "alpha", 0.25f, "time", fadeInTime, "delay", delayInTime }));
 	}
 
 	public virtual void Update()
@@ -34,7 +34,7 @@ public class FadeOutOnSlash : MonoBehaviour
 		// Any Attack input fades the object out. iTween then calls destroy by name.
 		if (Input.GetAxis("Attack") != 0f)
 		{
-			iTween.FadeTo(((Component)this).gameObject, iTween.Hash(new object[8]
+			iTween.FadeTo(gameObject, iTween.Hash(new object[8]
 			{
 				"alpha",
 				0,
@@ -53,6 +53,6 @@ public class FadeOutOnSlash : MonoBehaviour
 	/// </summary>
 	public virtual void destroy()
 	{
-		Object.Destroy((Object)((Component)this).gameObject);
+		Object.Destroy(gameObject);
 	}
 }

@@ -45,7 +45,7 @@ public class FadeOutOnTilt : MonoBehaviour
 		}
 		if (flag && !(Time.time <= startTimer + startTime))
 		{
-			iTween.FadeTo(((Component)this).gameObject, iTween.Hash(new object[8]
+			iTween.FadeTo(gameObject, iTween.Hash(new object[8]
 			{
 				"alpha",
 				0,
@@ -64,6 +64,6 @@ public class FadeOutOnTilt : MonoBehaviour
 	/// </summary>
 	public virtual void destroy()
 	{
-		Object.Destroy((Object)((Component)this).gameObject);
+		Object.Destroy(gameObject);
 	}
 }
