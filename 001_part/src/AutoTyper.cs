@@ -29,11 +29,11 @@ public class AutoTyper : MonoBehaviour
 	public virtual IEnumerator TypeText()
 	{
 		int index = 0;
-		char[] array = typedMessage.ToCharArray();
-		int num = ((System.Array)array).Length;
-		while (index < num)
+		char[] letters = typedMessage.ToCharArray();
+		int count = letters.Length;
+		while (index < count)
 		{
-			guiText.text += array[index];
+			guiText.text += letters[index];
 			// The sound is optional; with no clip the letters still type out silently.
 			if (textSound)
 			{

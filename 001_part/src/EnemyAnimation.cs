@@ -75,12 +75,12 @@ public class EnemyAnimation : MonoBehaviour
 		if (hurtAnim)
 		{
 			renderer.material.mainTexture = hurtEnemy;
-			int num = Random.Range(0, 3);
-			if (num == 0)
+			int channel = Random.Range(0, 3);
+			if (channel == 0)
 			{
 				renderer.material.SetColor("_Emission", new Color(0.5f, Random.Range(0f, 0.5f), Random.Range(0f, 0.5f), 1f));
 			}
-			else if (num == 1)
+			else if (channel == 1)
 			{
 				renderer.material.SetColor("_Emission", new Color(Random.Range(0f, 0.5f), 0.5f, Random.Range(0f, 0.5f), 1f));
 			}
@@ -106,14 +106,14 @@ public class EnemyAnimation : MonoBehaviour
 	/// </summary>
 	public virtual void SetSpriteAnimation(int colCount, int rowCount, int rowNumber, int colNumber, int totalCells, int fps)
 	{
-		int num = (int)(Time.time * (float)fps);
-		num %= totalCells;
-		Vector2 val = new Vector2(1f / (float)colCount, 1f / (float)rowCount);
-		int num2 = num % colCount;
-		int num3 = num / colCount;
+		int index = (int)(Time.time * fps);
+		index %= totalCells;
+		Vector2 size = new Vector2(1f / colCount, 1f / rowCount);
+		int uIndex = index % colCount;
+		int vIndex = index / colCount;
 		// V runs from the bottom of the texture, so row 0 is the top row of the sheet.
-		offset = new Vector2(((float)num2 + (float)colNumber) * val.x, 1f - val.y - ((float)num3 + (float)rowNumber) * val.y);
+		offset = new Vector2((uIndex + colNumber) * size.x, 1f - size.y - (vIndex + rowNumber) * size.y);
 		renderer.material.SetTextureOffset("_MainTex", offset);
-		renderer.material.SetTextureScale("_MainTex", val);
+		renderer.material.SetTextureScale("_MainTex", size);
 	}
 }

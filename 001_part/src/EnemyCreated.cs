@@ -48,14 +48,14 @@ public class EnemyCreated : MonoBehaviour
 		link = GameObject.FindWithTag("Player");
 		// Example: enemyNumber 1 and hatchTime 0.25 give totalTime 0.5.
 		totalTime = hatchTime * (float)(enemyNumber + 1);
-		float num = Random.Range(min.transform.position.x + (float)buffer, max.transform.position.x - (float)buffer);
-		Vector3 val = transform.position;
-		val.x = num;
-		transform.position = val;
-		num = Random.Range(min.transform.position.z + (float)buffer, max.transform.position.z - (float)buffer);
-		val = transform.position;
-		val.z = num;
-		transform.position = val;
+		float coordinate = Random.Range(min.transform.position.x + buffer, max.transform.position.x - buffer);
+		Vector3 position = transform.position;
+		position.x = coordinate;
+		transform.position = position;
+		coordinate = Random.Range(min.transform.position.z + buffer, max.transform.position.z - buffer);
+		position = transform.position;
+		position.z = coordinate;
+		transform.position = position;
 	}
 
 	public virtual void Update()

@@ -85,45 +85,45 @@ public class EnemyMover : MonoBehaviour
 			moveDirection *= speed;
 			// Within buffer units of an edge the enemy is sent back inward. Otherwise it picks one
 			// of four directions or stands still (1 in 5).
-			if (!(transform.position.x >= min.transform.position.x + (float)buffer))
+			if (!(transform.position.x >= min.transform.position.x + buffer))
 			{
 				leftRight = 1f;
 				upDown = 0f;
 			}
-			else if (!(transform.position.x <= max.transform.position.x - (float)buffer))
+			else if (!(transform.position.x <= max.transform.position.x - buffer))
 			{
 				leftRight = -1f;
 				upDown = 0f;
 			}
-			else if (!(transform.position.z >= min.transform.position.z + (float)buffer))
+			else if (!(transform.position.z >= min.transform.position.z + buffer))
 			{
 				upDown = 1f;
 				leftRight = 0f;
 			}
-			else if (!(transform.position.z <= max.transform.position.z - (float)buffer))
+			else if (!(transform.position.z <= max.transform.position.z - buffer))
 			{
 				upDown = -1f;
 				leftRight = 0f;
 			}
 			else
 			{
-				int num = Random.Range(0, 5);
-				if (num == 0)
+				int choice = Random.Range(0, 5);
+				if (choice == 0)
 				{
 					leftRight = -1f;
 					upDown = 0f;
 				}
-				else if (num == 1)
+				else if (choice == 1)
 				{
 					leftRight = 1f;
 					upDown = 0f;
 				}
-				else if (num == 2)
+				else if (choice == 2)
 				{
 					upDown = -1f;
 					leftRight = 0f;
 				}
-				else if (num == 3)
+				else if (choice == 3)
 				{
 					upDown = 1f;
 					leftRight = 0f;
@@ -141,8 +141,8 @@ public class EnemyMover : MonoBehaviour
 		// A stunned enemy neither moves nor advances its decision timer.
 		if (!swordHit)
 		{
-			CharacterController obj = (CharacterController)GetComponent(typeof(CharacterController));
-			CollisionFlags collisionFlags = obj.Move(moveDirection * Time.deltaTime);
+			CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+			CollisionFlags collisionFlags = controller.Move(moveDirection * Time.deltaTime);
 			grounded = (collisionFlags & CollisionFlags.Below) != 0;
 			timer++;
 		}
@@ -174,10 +174,10 @@ public class EnemyMover : MonoBehaviour
 		swordTime = Time.time;
 		life--;
 		Debug.Log(Time.time + " - The " + gameObject.name + " has " + life + " heart pieces left.");
-		CharacterController obj = (CharacterController)GetComponent(typeof(CharacterController));
+		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
 		// Knockback pushes the enemy directly away from the sword by knockBack units in a single
 		// Move.
-		Vector3 val = (transform.position - other.transform.position).normalized;
-		obj.Move(val * knockBack);
+		Vector3 dir = (transform.position - other.transform.position).normalized;
+		controller.Move(dir * knockBack);
 	}
 }
