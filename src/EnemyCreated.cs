@@ -78,14 +78,14 @@ public class EnemyCreated : MonoBehaviour
 				// EnemyMover, which receives the area bounds so it stays in this area.
 				if (Random.Range(0, 2) == 0)
 				{
-					GameObject enemy = (GameObject)Object.Instantiate(enemy1, transform.position, Quaternion.Euler(0f, 0f, 0f));
+					GameObject enemy = (GameObject)Object.Instantiate(enemy1, transform.position, Quaternion.identity);
 					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).max = max;
 					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).min = min;
 					Object.Destroy(gameObject);
 				}
 				else
 				{
-					GameObject enemy = (GameObject)Object.Instantiate(enemy2, transform.position, Quaternion.Euler(0f, 0f, 0f));
+					GameObject enemy = (GameObject)Object.Instantiate(enemy2, transform.position, Quaternion.identity);
 					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).max = max;
 					((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).min = min;
 					Object.Destroy(gameObject);
