@@ -114,7 +114,7 @@ public class LinkWalker : MonoBehaviour
         if (!attack && stairs == 0 && !item && !triforce)
         {
             // Reset movement
-            moveDirection = new Vector3(0, 0, 0);
+            moveDirection = Vector3.zero;
             // direction picks how input axes map onto movement axes. 0 keeps them as is, 1 sends
             // Horizontal to -z and Vertical to +x, 2 negates both, and anything else sends
             // Horizontal to +z and Vertical to -x.
